@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Mirror display that shows the symbols sent from the instruction panel on the second screen.
+/// </summary>
+public class AlienInstructionManager : MonoBehaviour
+{
+    public Sprite BlankSprite;
+
+    private Image[] instructionGameObjects;
+    // Start is called before the first frame update
+    void Start()
+    {
+        instructionGameObjects = gameObject.GetComponentsInChildren<Image>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+    }
+
+    /// <summary>
+    /// Slots beyond the list's count keep their previous sprite; a list longer than the child
+    /// images would index past the array.
+    /// </summary>
+    public void ReceiveInstructions(List<Sprite> instructions)
+    {
+        for (int i = 0; i < instructions.Count; i++)
+        {
+            instructionGameObjects[i].sprite = instructions[i];
+        }
+    }
+
+    public void Clear()
+    {
+        for (int i = 0; i < instructionGameObjects.Length; i++)
+        {
+            instructionGameObjects[i].sprite = BlankSprite;
+        }
+    }
+}
