@@ -59,10 +59,11 @@ public class GameScene
         {
             for (int c = 0; c < Map[r].Length; c++)
             {
+                var kind = Map[r][c];
                 var tile = Child(tiles, "Tile " + r + "," + c).AddComponent<TileObject>();
-                tile.Collidable = Map[r][c] != '.';
-                tile.Damage = Map[r][c] == '*' ? 50 : Map[r][c] == '#' ? 10 : 0;
-                tile.Name = Map[r][c] == '*' ? "Star" : Map[r][c] == '#' ? "Asteroid" : "Space";
+                tile.Collidable = kind != '.';
+                tile.Damage = kind == '*' ? 50 : kind == '#' ? 10 : 0;
+                tile.Name = kind == '*' ? "Star" : kind == '#' ? "Asteroid" : "Space";
             }
         }
 

@@ -99,7 +99,7 @@ namespace UnityEngine
             return component;
         }
 
-        public T GetComponent<T>() where T : Component => components.OfType<T>().FirstOrDefault();
+        public T GetComponent<T>() where T : Component => GetComponents<T>().FirstOrDefault();
 
         internal IEnumerable<T> GetComponents<T>() where T : Component => components.OfType<T>();
 
