@@ -168,7 +168,6 @@ public class ShipManager : MonoBehaviour
         var children = Tiles.GetComponentsInChildren<TileObject>();
 
         var index = 0;
-        string[] tempString = new string[width];
         for (int r = 0; r < height; r++)
         {
             for (int c = 0; c < width; c++)
@@ -176,7 +175,6 @@ public class ShipManager : MonoBehaviour
                 // Assumes children come back in row-major layout order and that there are at least
                 // width*height of them.
                 tileArray[r, c] = children[index];
-                tempString[c] = children[index].Name;
                 index++;
             }
         }
