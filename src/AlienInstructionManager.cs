@@ -9,11 +9,11 @@ public class AlienInstructionManager : MonoBehaviour
 {
     public Sprite BlankSprite;
 
-    private Image[] instructionGameObjects;
+    private Image[] instructionImages;
     // Start is called before the first frame update
     void Start()
     {
-        instructionGameObjects = gameObject.GetComponentsInChildren<Image>();
+        instructionImages = gameObject.GetComponentsInChildren<Image>();
     }
 
     // Update is called once per frame
@@ -29,15 +29,15 @@ public class AlienInstructionManager : MonoBehaviour
     {
         for (int i = 0; i < instructions.Count; i++)
         {
-            instructionGameObjects[i].sprite = instructions[i];
+            instructionImages[i].sprite = instructions[i];
         }
     }
 
     public void Clear()
     {
-        for (int i = 0; i < instructionGameObjects.Length; i++)
+        for (int i = 0; i < instructionImages.Length; i++)
         {
-            instructionGameObjects[i].sprite = BlankSprite;
+            instructionImages[i].sprite = BlankSprite;
         }
     }
 }

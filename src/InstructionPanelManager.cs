@@ -10,7 +10,7 @@ public class InstructionPanelManager : MonoBehaviour
 {
     public Sprite BlankSprite;
 
-    private Image[] instructionGameObjects;
+    private Image[] instructionImages;
 
     private int index;
 
@@ -21,7 +21,7 @@ public class InstructionPanelManager : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        instructionGameObjects = gameObject.GetComponentsInChildren<Image>();
+        instructionImages = gameObject.GetComponentsInChildren<Image>();
         // Depends on an object named exactly "Alien Instructions Panel" existing when Start runs.
         alienInstructionManager = GameObject.Find("Alien Instructions Panel").GetComponent<AlienInstructionManager>();
     }
@@ -29,9 +29,9 @@ public class InstructionPanelManager : MonoBehaviour
     public void NextInstruction(Sprite sprite)
     {
         // Once every slot is filled, further symbols are ignored rather than overwriting.
-        if (index < instructionGameObjects.Length)
+        if (index < instructionImages.Length)
         {
-            instructionGameObjects[index].sprite = sprite;
+            instructionImages[index].sprite = sprite;
             instructions.Add(sprite);
             index++;
         }
@@ -46,9 +46,9 @@ public class InstructionPanelManager : MonoBehaviour
     public void Clear()
     {
         instructions.Clear();
-        for (int i = 0; i < instructionGameObjects.Length; i++)
+        for (int i = 0; i < instructionImages.Length; i++)
         {
-            instructionGameObjects[i].sprite = BlankSprite;
+            instructionImages[i].sprite = BlankSprite;
         }
         // Resetting the index lets the next symbol go back into the first slot.
         index = 0;
