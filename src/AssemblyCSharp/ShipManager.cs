@@ -101,7 +101,7 @@ public class ShipManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Rows grow downward, so Down increments yCurrent while moving up in local y.
+    /// Rows grow downward, so Down increments yCurrent while moving down in local y.
     /// </summary>
     private bool Collision(ShipActions direction)
     {
